@@ -8,7 +8,7 @@ using UnityEngine.Analytics;
 /// Thin wrappers around Analytics.CustomEvent. Reports group by these event names and parameter
 /// keys, so renaming any of them splits the data.
 /// </summary>
-public static class UnityAnalyticsUtils
+public static class AnalyticsUtils
 {
     public static void LevelStart(string levelName)
     {
@@ -85,6 +85,13 @@ public static class UnityAnalyticsUtils
         string eventName = "AddSuggest";
         Dictionary<string, object> dict = new Dictionary<string, object>();
         dict.Add("lang", lang);
+        Analytics.CustomEvent(eventName, dict);
+    }
+
+    public static void SocialShare()
+    {
+        string eventName = "social_share";
+        Dictionary<string, object> dict = new Dictionary<string, object>();
         Analytics.CustomEvent(eventName, dict);
     }
 }

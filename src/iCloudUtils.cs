@@ -14,6 +14,7 @@ public class iCloudUtils : MonoBehaviour
 				
 				iCloudManager.OnCloundInitAction += OnCloundInitAction;
 				iCloudManager.OnCloudDataReceivedAction += OnCloudDataReceivedAction;
+				iCloudManager.OnCloundDataChangedAction += OnCloundDataChangedAction;
                 
 				ISN_Singleton<iCloudManager>.instance.init ();
 	
@@ -89,6 +90,7 @@ public class iCloudUtils : MonoBehaviour
 				// attached.
 				iCloudManager.OnCloundInitAction -= OnCloundInitAction;
 				iCloudManager.OnCloudDataReceivedAction -= OnCloudDataReceivedAction;
+				iCloudManager.OnCloundDataChangedAction -= OnCloundDataChangedAction;
 		}
 
 		private void onDialogClose (IOSDialogResult result)
