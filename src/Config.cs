@@ -21,7 +21,7 @@ public static class Config
 	public static	string 		levelCompleted 		= "_complete";
 	public static	string 		nextLevel 			= "_ok";
 
-	public static	bool 		animacionBotones 	= true;
+	public static	bool 		animacionBotones 	= false;
 
 	public static	int 		CREDIT_INITIAL 		= 5;
 	public static	int 		CREDIT_INCREMENT 	= 5;
