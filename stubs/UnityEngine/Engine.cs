@@ -34,6 +34,12 @@ namespace UnityEngine
         /// <summary>Clears the whole scene, timers and the stand-ins' kept state (not PlayerPrefs) for a fresh start.</summary>
         public static void Reset()
         {
+            // Marked destroyed, so that caches of the old objects read as null.
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
