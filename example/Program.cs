@@ -1,30 +1,13 @@
 // The start: does the engine's part for one short session on the engine stand-in. It builds only the
-// objects the scripts look up (no scene is written), runs frames, and feeds touches and trigger messages.
+// objects the scripts look up (no scene is written, see Host.cs), runs frames, and feeds touches and
+// trigger messages.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using static Host;
 
 static class Program
 {
-    static GameObject Obj(string name, Transform parent, Vector3 position, string tag = "Untagged", params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.tag = tag;
-        go.transform.parent = parent;
-        go.transform.position = position;
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
-    // What every scene has: the camera (which also reads touches) and the sound object.
-    static void Common(bool level)
-    {
-        GameObject cam = Obj("Main Camera", null, new Vector3(0, 0, -10), "MainCamera", typeof(Camera), typeof(tk2dCamera), typeof(MobileMouseMap));
-        cam.GetComponent<Camera>().orthographicSize = 20;
-        if (level) cam.AddComponent<CameraMovement>();
-        Obj("Sound", null, Vector3.zero, Tag.SOUND, typeof(AudioSource), typeof(Sound));
-    }
-
     static void BuildMenu()
     {
         Common(false);
@@ -71,19 +54,6 @@ static class Program
         endMenu.SetActive(false);
         Obj("ShareTwitter", endMenu.transform, Vector3.zero);
         Obj("ShareFacebook", endMenu.transform, Vector3.zero);
-    }
-
-    // A tap that ends on the given world point, as the device reports it in screen pixels.
-    static void Tap(Vector3 world)
-    {
-        Camera cam = Camera.main;
-        float aspect = (float)Screen.width / Screen.height;
-        Vector3 c = cam.transform.position;
-        float x = ((world.x - c.x) / (cam.orthographicSize * aspect) + 1f) / 2f * Screen.width;
-        float y = ((world.y - c.y) / cam.orthographicSize + 1f) / 2f * Screen.height;
-        Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = TouchPhase.Ended } };
-        Engine.Step();
-        Input.touches = new Touch[0];
     }
 
     static void Main()

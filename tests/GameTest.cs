@@ -1,3 +1,4 @@
+global using static Host;
 using System;
 using System.IO;
 using System.Reflection;
@@ -45,16 +46,6 @@ public abstract class GameTest : IDisposable
         if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
     }
 
-    protected static GameObject Obj(string name, Transform parent = null, Vector3 position = default, string tag = "Untagged", params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.tag = tag;
-        go.transform.parent = parent;
-        go.transform.position = position;
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
     /// <summary>An object with one component, returned.</summary>
     protected static T Add<T>(string name, Transform parent = null, Vector3 position = default, string tag = "Untagged") where T : Component
     {
@@ -70,16 +61,6 @@ public abstract class GameTest : IDisposable
     }
 
     protected static void Run(float seconds) { Engine.Run(seconds); }
-
-    /// <summary>The camera (which reads touches) and the sound object that every scene has.</summary>
-    protected static GameObject Common(bool level = false)
-    {
-        GameObject cam = Obj("Main Camera", null, new Vector3(0, 0, -10), "MainCamera", typeof(Camera), typeof(tk2dCamera), typeof(MobileMouseMap));
-        cam.GetComponent<Camera>().orthographicSize = 20;
-        if (level) cam.AddComponent<CameraMovement>();
-        Obj("Sound", null, Vector3.zero, Tag.SOUND, typeof(AudioSource), typeof(Sound));
-        return cam;
-    }
 
     /// <summary>
     /// A level: HUD, a planet at the origin, the player standing on it (layer 10, as the laser's mask
@@ -120,19 +101,6 @@ public abstract class GameTest : IDisposable
             go.AddComponent<Player>();
             Obj("Head", go.transform, Vector3.zero, Tag.PLAYER_HEAD, typeof(AudioListener));
         });
-    }
-
-    /// <summary>A tap that ends on the given world point, in the screen pixels the device reports.</summary>
-    protected static void Tap(Vector3 world)
-    {
-        Camera cam = Camera.main;
-        Vector3 c = cam.transform.position;
-        float aspect = (float)Screen.width / Screen.height;
-        float x = ((world.x - c.x) / (cam.orthographicSize * aspect) + 1f) / 2f * Screen.width;
-        float y = ((world.y - c.y) / cam.orthographicSize + 1f) / 2f * Screen.height;
-        Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = TouchPhase.Ended } };
-        Engine.Step();
-        Input.touches = new Touch[0];
     }
 
     protected static void Trigger(GameObject target, GameObject other)
