@@ -110,7 +110,7 @@ public class LevelTests : GameTest
         HingeJoint h = e.GetComponent<HingeJoint>();
         Assert.Same(p.GetComponent<Rigidbody>(), h.connectedBody);
         Assert.True(h.useMotor && h.motor.targetVelocity == 100 && h.motor.force == 20 && h.axis == Vector3.back);
-        Assert.Equal(3000, e.GetComponent<Renderer>().material.renderQueue);
+        Assert.Equal(3000, e.GetComponent<Renderer>().materials[0].renderQueue);
     }
 
     [Fact]

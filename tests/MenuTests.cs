@@ -87,6 +87,7 @@ public class MenuTests : GameTest
     [InlineData("GoToWellcome", "Wellcome")]
     [InlineData("Map2", "LevelSelectionMundo2")]
     [InlineData("GoToFinal", "Final")]
+    [InlineData("GoToIntro", "Intro")]
     public void NavigationLoadsItsScene(string action, string scene, string level = "LevelC4")
     {
         LevelConfig.LoadLevel(level);

@@ -43,7 +43,6 @@ namespace UnityEngine
         /// <summary>Set by the host: whether a camera sees the object.</summary>
         public bool isVisible;
         public Material[] materials = { new Material() };
-        public Material material { get { return materials[0]; } }
     }
 
     public class Sprite : Object
@@ -94,7 +93,6 @@ namespace UnityEngine
         }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot.name); }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { PlayOneShot(oneShot); }
     }
 
     public class Texture2D : Object

@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop, driven by the host (the example or a test):
 // Engine.Step runs one frame (Start, FixedUpdate with the body moves, Update, coroutines, Invoke,
-// LateUpdate, end-of-frame, destroys, scene load). Also Time and SceneManager.
+// end-of-frame, destroys, scene load). Also Time and SceneManager.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,7 +99,6 @@ namespace UnityEngine
             CallAll("Update");
             ResumeCoroutines(null);
             RunInvokes();
-            CallAll("LateUpdate");
             ResumeCoroutines(typeof(WaitForEndOfFrame));
             ProcessDestroys();
 
@@ -318,8 +317,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { owner = owner };
-            co.routines.Push(routine);
+            Coroutine co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Advance(co);
             return co;
@@ -330,7 +328,7 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
         }
 
-        /// <summary>Resumes the coroutines waiting on the given kind (null: a frame, seconds, a nested routine or a custom yield).</summary>
+        /// <summary>Resumes the coroutines waiting on the given kind (null: a frame, seconds or a custom yield).</summary>
         static void ResumeCoroutines(Type kind)
         {
             foreach (Coroutine co in coroutines.ToArray())
@@ -341,7 +339,6 @@ namespace UnityEngine
                 if (kind != null) ready = w != null && w.GetType() == kind && (kind == typeof(WaitForEndOfFrame) || Time.frameCount > co.waitFrame);
                 else if (Time.frameCount == co.waitFrame) ready = false;
                 else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt - 1e-4f;
-                else if (w is Coroutine) ready = ((Coroutine)w).done;
                 else if (w is CustomYieldInstruction) ready = !((CustomYieldInstruction)w).keepWaiting;
                 else ready = w == null;
                 if (ready) Advance(co);
@@ -350,37 +347,24 @@ namespace UnityEngine
 
         static void Advance(Coroutine co)
         {
-            while (!co.done)
+            try
             {
-                IEnumerator routine = co.routines.Peek();
-                bool more;
-                try
+                if (!co.routine.MoveNext())
                 {
-                    more = routine.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
                     co.done = true;
                     return;
                 }
-                if (!more)
-                {
-                    co.routines.Pop();
-                    if (co.routines.Count == 0) co.done = true;
-                    continue;
-                }
-                object w = routine.Current;
-                if (w is IEnumerator && !(w is CustomYieldInstruction))
-                {
-                    co.routines.Push((IEnumerator)w);
-                    continue;
-                }
-                co.waitingOn = w;
-                co.waitFrame = Time.frameCount;
-                if (w is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)w).seconds;
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                co.done = true;
                 return;
             }
+            object w = co.routine.Current;
+            co.waitingOn = w;
+            co.waitFrame = Time.frameCount;
+            if (w is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)w).seconds;
         }
 
         // ---- Invoke ----
@@ -393,11 +377,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)owner && i.method == method);
         }
 
         static void RunInvokes()
@@ -421,7 +400,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime;
         public static float unscaledTime;
         public static int frameCount;
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
 
         internal static void Reset()
         {

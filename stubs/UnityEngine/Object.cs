@@ -47,11 +47,6 @@ namespace UnityEngine
         {
             return Engine.Instantiate(original, position, rotation);
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Engine.Instantiate(original, position, rotation);
-        }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -189,13 +184,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Split('/');
-                GameObject root = Find(parts[0]);
-                Transform found = root != null ? root.transform.Find(name.Substring(parts[0].Length + 1)) : null;
-                return found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
-            }
             foreach (GameObject go in Engine.Objects())
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
@@ -205,7 +193,6 @@ namespace UnityEngine
             GameObject[] all = FindGameObjectsWithTag(tag);
             return all.Length > 0 ? all[0] : null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();
@@ -247,7 +234,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -262,16 +248,11 @@ namespace UnityEngine
             object routine = Engine.Call(this, methodName, value, value != null);
             return StartCoroutine((IEnumerator)routine);
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -279,7 +260,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal Stack<IEnumerator> routines = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object waitingOn;
         internal float resumeAt;
         internal int waitFrame;

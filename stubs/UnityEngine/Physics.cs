@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public float mass = 1f;
         public bool isKinematic;
-        public bool useGravity = true;
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -30,7 +29,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public Vector3 size = Vector3.one;
-        public bool isTrigger;
         public bool enabled = true;
 
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
@@ -63,14 +61,10 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, out RaycastHit hit) { return Cast(ray, float.MaxValue, -1, out hit); }
 
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Cast(ray, maxDistance, -1, out hit); }
-
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask)
         {
             return Cast(new Ray(start, end - start), Vector3.Distance(start, end), layerMask, out hit);
         }
-
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Linecast(start, end, out hit, -1); }
 
         /// <summary>The nearest active collider on the layers of the mask that the ray meets within maxDistance.</summary>
         static bool Cast(Ray ray, float maxDistance, int layerMask, out RaycastHit hit)

@@ -36,7 +36,6 @@ namespace UnityEngine
         public static readonly List<string> errors = new List<string>();
 
         public static void Log(object message) { logs.Add("" + message); Console.WriteLine("" + message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { errors.Add("" + message); Console.WriteLine("ERROR " + message); }
         public static void LogException(Exception e) { LogError(e); }
     }
@@ -88,8 +87,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, "s:") ?? defaultValue; }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -152,7 +149,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input
