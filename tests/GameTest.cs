@@ -43,6 +43,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Engine.Reset();
+        PlayerPrefs.Save();
         if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
     }
 

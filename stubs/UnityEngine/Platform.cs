@@ -40,11 +40,14 @@ namespace UnityEngine
         public static void LogException(Exception e) { LogError(e); }
     }
 
-    /// <summary>Typed key/values written through to playerprefs.json, so they survive a restart.</summary>
+    /// <summary>Typed key/values kept in playerprefs.json, written on Save and when the program ends, as the engine does on quit.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
         static string loadedFrom;
+        static bool changed;
+
+        static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (changed) Save(); }; }
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
 
@@ -63,7 +66,7 @@ namespace UnityEngine
             }
         }
 
-        static void Set(string key, string typed) { Values[key] = typed; Save(); }
+        static void Set(string key, string typed) { Values[key] = typed; changed = true; }
 
         static string Get(string key, string type)
         {
@@ -92,6 +95,7 @@ namespace UnityEngine
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+            changed = false;
         }
     }
 
