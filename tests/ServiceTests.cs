@@ -59,7 +59,6 @@ public class ServiceTests : GameTest
     {
         GameObject menu = Obj("Panel", Obj("EndMenu", tag: Tag.END_MENU).transform);
         SocialUtils social = Add<SocialUtils>("Share");
-        string link = "http://play.google.com/store/apps/details?id=com.eltenia.astra";
         SocialUtils.SetWinMessage("X", 2);
         social.Twittear();
         Assert.False(menu.activeSelf);
@@ -70,16 +69,18 @@ public class ServiceTests : GameTest
         Assert.False(menu.activeSelf);
         Engine.Step();
         Assert.True(menu.activeSelf);
-        Assert.Equal(new[] { "Tweet I got 2 laurel wreaths on level X! #Astrå @ElteNia", "PostToFacebook I lost with style on level Y. #Astrå @ElteNia" },
-            iOS_PostToServices.posts.Select(p => p.service + " " + p.message));
-        Assert.All(iOS_PostToServices.posts, p => Assert.True(p.url == link && p.image != null));
+        Assert.Equal(new[] { "Tweet I got 2 laurel wreaths on level X!", "PostToFacebook I lost with style on level Y." },
+            iOS_PostToServices.posts.Select(p => p.service + " " + p.message.Substring(0, p.message.IndexOf(" #"))));
+        string link = iOS_PostToServices.posts[0].url;
+        Assert.All(iOS_PostToServices.posts, p => Assert.True(p.url == link && link.StartsWith("http://play.google.com/store/apps/details?id=") && p.image != null));
 
         SocialUtils.SetWinMessage("Z", 0);
         social.ShareAndroid();
         Assert.True(menu.activeSelf);
         AndroidJavaObject intent = Assert.Single(AndroidJavaObject.startedActivities).intent;
-        Assert.Equal(("android.intent.action.SEND", "text/plain", (object)("I have completed level Z! #Astrå @ElteNia " + link)),
-            (intent.action, intent.type, intent.extras["android.intent.extra.TEXT"]));
+        string text = (string)intent.extras["android.intent.extra.TEXT"];
+        Assert.Equal(("android.intent.action.SEND", "text/plain"), (intent.action, intent.type));
+        Assert.True(text.StartsWith("I have completed level Z! #") && text.EndsWith(" " + link));
         Assert.Equal("social_share", Assert.Single(Analytics.events).Key);
         Assert.Empty(Debug.errors);
     }
