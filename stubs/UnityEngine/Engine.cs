@@ -229,10 +229,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Transform parent)
         {
-            bool asset = creatingAsset;
-            creatingAsset = false;
             GameObject copy = new GameObject(source.name);
-            creatingAsset = asset;
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.active = source.active;
