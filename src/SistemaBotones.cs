@@ -135,9 +135,9 @@ public class SistemaBotones : MonoBehaviour {
 	{
 		if (cerrarJuego != null)
 		{
-			// Alpha is dropped to zero almost instantly before fading to full, so the fade always
-			// starts from invisible.
-			cerrarJuego.GetComponent<Image> ().CrossFadeAlpha (0, 0.01f, true);
+			// Alpha is dropped to zero at once (a zero-time fade, not cancelled by the next one) before
+			// fading to full, so the fade always starts from invisible.
+			cerrarJuego.GetComponent<Image> ().CrossFadeAlpha (0, 0, true);
 			cerrarJuego.GetComponent<Image> ().color = Color.white;
 			cerrarJuego.GetComponent<Image> ().CrossFadeAlpha (1, 0.5f, true);
 			cerrarJuego.GetComponent<Button> ().interactable = true;

@@ -1,5 +1,5 @@
 // Stand-in for the engine's UI module (UnityEngine.UI): graphics with a colour and an alpha
-// cross-fade, text, image and button components. Nothing is drawn.
+// cross-fade kept apart from it, text, image and button components. Nothing is drawn.
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -7,6 +7,8 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
+        /// <summary>The alpha that CrossFadeAlpha fades; the engine keeps it apart from color.</summary>
+        public float crossFadeAlpha = 1f;
 
         private float fadeFrom;
         private float fadeTo;
@@ -16,17 +18,18 @@ namespace UnityEngine.UI
         private bool fading;
 
         /// <summary>
-        /// Fades color.a toward alpha over duration seconds; duration <= 0 sets it at once.
+        /// Fades crossFadeAlpha toward alpha over duration seconds, replacing a fade already running;
+        /// duration <= 0 sets it at once.
         /// </summary>
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
             if (duration <= 0f)
             {
-                color.a = alpha;
+                crossFadeAlpha = alpha;
                 fading = false;
                 return;
             }
-            fadeFrom = color.a;
+            fadeFrom = crossFadeAlpha;
             fadeTo = alpha;
             fadeDuration = duration;
             fadeElapsed = 0f;
@@ -42,7 +45,7 @@ namespace UnityEngine.UI
             }
             fadeElapsed += fadeUnscaled ? Time.unscaledDeltaTime : Time.deltaTime;
             float t = Mathf.Clamp01(fadeElapsed / fadeDuration);
-            color.a = Mathf.Lerp(fadeFrom, fadeTo, t);
+            crossFadeAlpha = Mathf.Lerp(fadeFrom, fadeTo, t);
             if (t >= 1f)
             {
                 fading = false;

@@ -45,12 +45,14 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("LevelP1_starsEasy", 1);
         PlayerPrefs.SetInt("J22_starsEasy", 3);
         if (tap) Tap(Vector3.zero);
+        while (!off.GetComponent<Button>().interactable) Engine.Step();
+        Assert.True(off.crossFadeAlpha < 0.1f); // the close button fades in from invisible
         Run(10f);
         Assert.Equal((-16f, 16f), (s.izquierdo.transform.position.x, s.derecho.transform.position.x));
         Assert.Equal(50f, s.boton.transform.position.y);
         Assert.Equal(("3", "3", false, false), (w1.text, w2.text, lk.enabled, s.nombre.activeSelf));
         Assert.Equal(Config.CREDIT_INITIAL, GameData.GetCredits());
-        Assert.True(off.color == Color.white && off.GetComponent<Button>().interactable);
+        Assert.True(off.color == Color.white && off.crossFadeAlpha == 1f && off.GetComponent<Button>().interactable);
         Assert.Single(Analytics.events, e => e.Key == "android_old_version");
         Assert.Empty(Debug.errors);
     }
