@@ -45,7 +45,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("LevelP1_starsEasy", 1);
         PlayerPrefs.SetInt("J22_starsEasy", 3);
         if (tap) Tap(Vector3.zero);
-        while (!off.GetComponent<Button>().interactable) Engine.Step();
+        for (int i = 0; i < 500 && !off.GetComponent<Button>().interactable; i++) Engine.Step();
         Assert.True(off.crossFadeAlpha < 0.1f); // the close button fades in from invisible
         Run(10f);
         Assert.Equal((-16f, 16f), (s.izquierdo.transform.position.x, s.derecho.transform.position.x));
