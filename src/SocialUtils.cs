@@ -18,7 +18,7 @@ public class SocialUtils : MonoBehaviour
         Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.Capture();
+        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
         bool succeed = false;
         // On success the menu comes back through the "ShowMenu" callback on this object's name; on
@@ -37,7 +37,7 @@ public class SocialUtils : MonoBehaviour
         Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.Capture();
+        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
         bool succeed = false;
 
@@ -55,7 +55,7 @@ public class SocialUtils : MonoBehaviour
         Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.Capture();
+        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
         // The menu is shown again right after the chooser starts, without waiting for the share to
         // finish.

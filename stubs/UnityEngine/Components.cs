@@ -145,6 +145,6 @@ namespace UnityEngine
     public static class ScreenCapture
     {
         /// <summary>A blank texture the size of the screen.</summary>
-        public static Texture2D Capture() { return new Texture2D(Screen.width, Screen.height); }
+        public static Texture2D CaptureScreenshotAsTexture() { return new Texture2D(Screen.width, Screen.height); }
     }
 }
