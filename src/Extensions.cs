@@ -80,8 +80,7 @@ public static class Extensions
 
 	public static T GetParentScript<T>(this Transform target) where T : Component {
 		// Throws if there is no parent; returns null when the component is absent.
-		T component = (T)target.parent.gameObject.GetComponent(typeof(T));
-		return component;
+		return (T)target.parent.gameObject.GetComponent(typeof(T));
 	}
 
 	public static Vector3 GetClosestPlanetPosition(this Transform target) {

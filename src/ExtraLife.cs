@@ -99,7 +99,7 @@ public class ExtraLife : MonoBehaviour {
     }
 
     private void ResetPlatforms() {
-        GameObject[] planetas = GameObject.FindGameObjectsWithTag ("Planet");
+        GameObject[] planetas = GameObject.FindGameObjectsWithTag (Tag.PLANET);
 
         foreach (GameObject p in planetas) {
             p.BroadcastMessage ("ResetPlatform", SendMessageOptions.DontRequireReceiver);

@@ -73,7 +73,7 @@ public class HUDFPS : MonoBehaviour
                 }
 
                 textMeshVelocity.text = string.Format("{0:F0} aFPS", (acumFps / ciclesFPS)) + " D:" + drops;
-                textMeshZoom.text = string.Format("Z: {0:F2}", cameraScript.ZoomFactor); ;
+                textMeshZoom.text = string.Format("Z: {0:F2}", cameraScript.ZoomFactor);
             }
             if (fps<45) {
                 drops++;
@@ -103,7 +103,7 @@ public class HUDFPS : MonoBehaviour
     void OnDestroy() {
         // Reports only after more than 60 intervals, about 30 seconds of play.
         if (ciclesFPS>60) {
-            float averageFps = (float)acumFps / ciclesFPS;
+            float averageFps = acumFps / ciclesFPS;
             string level = LevelConfig.GetNiceDescriptiveLevelName();
             if (!level.Contains("Undefined")) {
                 AnalyticsUtils.AverageFPS(LevelConfig.GetNiceDescriptiveLevelName(), averageFps, safeFpsMode);
@@ -115,6 +115,6 @@ public class HUDFPS : MonoBehaviour
 
     //PUBLIC GETTERS
     public float GetAverageFps() {
-        return (float)acumFps / ciclesFPS;
+        return acumFps / ciclesFPS;
     }
 }

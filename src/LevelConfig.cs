@@ -143,8 +143,7 @@ public static class LevelConfig {
     }
 
     public static List<string> GetAllLevels() {
-        List<string> listaDeLevels = new List<string>(levelDictionary.Keys);
-        return listaDeLevels;
+        return new List<string>(levelDictionary.Keys);
     }
 
     /// <summary>

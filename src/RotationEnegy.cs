@@ -5,7 +5,7 @@ public class RotationEnegy : MonoBehaviour {
     private GameObject player;
 
 	void Start () {
-        player = GameObject.FindGameObjectWithTag("Player");
+        player = GameObject.FindGameObjectWithTag(Tag.PLAYER);
 	}
 	
 	void Update () {
@@ -17,7 +17,7 @@ public class RotationEnegy : MonoBehaviour {
         if (other.gameObject.CompareTag(Tag.PLAYER))
         {
             // A new hinge is added on every player entry; each one ties the player to this object.
-            HingeJoint hinge = (HingeJoint) gameObject.AddComponent<HingeJoint>();
+            HingeJoint hinge = gameObject.AddComponent<HingeJoint>();
             hinge.anchor = Vector3.zero;
             hinge.connectedBody = player.GetComponent<Rigidbody>();
             // Vector3.back makes the motor spin the player around the screen-facing axis.

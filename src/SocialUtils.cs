@@ -15,15 +15,13 @@ public class SocialUtils : MonoBehaviour
     /// </summary>
     IEnumerator ShareTweetC()
     {
-        Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
+        Texture2D imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
-        bool succeed = false;
         // On success the menu comes back through the "ShowMenu" callback on this object's name; on
         // failure it is shown here directly.
-        succeed = iOS_PostToServices.Tweet(message, url, imageTex2D, gameObject.name, "ShowMenu");
+        bool succeed = iOS_PostToServices.Tweet(message, url, imageTex2D, gameObject.name, "ShowMenu");
         Debug.Log("Tweet: " + message);
 
         if (!succeed)
@@ -34,14 +32,11 @@ public class SocialUtils : MonoBehaviour
 
     IEnumerator ShareFaceC()
     {
-        Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
+        Texture2D imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
-        bool succeed = false;
-
-        succeed = iOS_PostToServices.PostToFacebook(message, url, imageTex2D, gameObject.name, "ShowMenu");
+        bool succeed = iOS_PostToServices.PostToFacebook(message, url, imageTex2D, gameObject.name, "ShowMenu");
         Debug.Log("Facebook: " + message);
         if (!succeed)
         {
@@ -52,10 +47,9 @@ public class SocialUtils : MonoBehaviour
     IEnumerator ShareAndroidC()
     {
         
-        Texture2D imageTex2D = null;
         ShowMenu(false);
         yield return new WaitForEndOfFrame();
-        imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
+        Texture2D imageTex2D = ScreenCapture.CaptureScreenshotAsTexture();
 
         // The menu is shown again right after the chooser starts, without waiting for the share to
         // finish.

@@ -44,8 +44,7 @@ public static class AnalyticsUtils
     /// </summary>
     public static void AverageFPS(string levelName, float fps, bool safeFpsMode)
     {
-        string frameMode = safeFpsMode ? "FPS_30" : "FPS_60";
-        string eventName = frameMode;
+        string eventName = safeFpsMode ? "FPS_30" : "FPS_60";
         Dictionary<string, object> dict = new Dictionary<string, object>();
         dict.Add("avg", fps);
         dict.Add("level", levelName);
