@@ -1,16 +1,16 @@
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Interstitial after deaths, following the revenue model: a deaths before the first, b deaths
-/// between two, at most c per session.
+/// Interstitial after deaths, following the revenue model: deaths before the first, deaths
+/// between two, and a cap per session.
 /// </summary>
 public static class AdUtils
 {
     public static bool JUST_DIED;
 
-    private static int a = 2;
-    private static int b = 3;
-    private static int c = 5;
+    private static int deathsBeforeFirst = 2;
+    private static int deathsBetweenShows = 3;
+    private static int maxShownPerSession = 5;
 
     // Session counters.
     private static int deaths;
@@ -18,9 +18,9 @@ public static class AdUtils
     private static int deathsAtLastShow;
 
     public static void SetAddMode(int deathsFirst, int deathsBetween, int maxShown) {
-        a = deathsFirst;
-        b = deathsBetween;
-        c = maxShown;
+        deathsBeforeFirst = deathsFirst;
+        deathsBetweenShows = deathsBetween;
+        maxShownPerSession = maxShown;
     }
 
     public static void showInterstitialStatic() {
@@ -28,8 +28,8 @@ public static class AdUtils
         JUST_DIED = false;
         deaths++;
 
-        bool due = shown == 0 ? deaths >= a : deaths - deathsAtLastShow >= b;
-        if (Config.AD_MOB && !LevelConfig.IsActualNotElegibleForAds() && shown < c && due
+        bool due = shown == 0 ? deaths >= deathsBeforeFirst : deaths - deathsAtLastShow >= deathsBetweenShows;
+        if (Config.AD_MOB && !LevelConfig.IsActualNotElegibleForAds() && shown < maxShownPerSession && due
             && Advertisement.IsReady("video")) {
             Advertisement.Show("video");
             shown++;

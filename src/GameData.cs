@@ -210,12 +210,12 @@ public static class GameData
     #region Revenue model and deaths
 
     /// <summary>
-    /// a: deaths before the first interstitial, b: deaths between two, c: most per session.
+    /// Deaths before the first interstitial, deaths between two, most per session.
     /// </summary>
-    public static void SetAddMode(int a, int b, int c) {
-        PlayerPrefs.SetInt("addModeA", a);
-        PlayerPrefs.SetInt("addModeB", b);
-        PlayerPrefs.SetInt("addModeC", c);
+    public static void SetAddMode(int deathsFirst, int deathsBetween, int maxShown) {
+        PlayerPrefs.SetInt("addModeA", deathsFirst);
+        PlayerPrefs.SetInt("addModeB", deathsBetween);
+        PlayerPrefs.SetInt("addModeC", maxShown);
         PlayerPrefs.Save();
     }
 

@@ -84,9 +84,9 @@ public class MenuButton : SocialUtils {
             case MenuButtonType.SECRET:
                 transform.GetChild (0).gameObject.SetActive (true);
 
-                GameObject ppp = GameObject.Find ("InDevelopment");
-                if (ppp != null) {
-                    ppp.transform.GetChild (0).gameObject.SetActive (true);
+                GameObject inDevelopment = GameObject.Find ("InDevelopment");
+                if (inDevelopment != null) {
+                    inDevelopment.transform.GetChild (0).gameObject.SetActive (true);
                 }
             break;
             case MenuButtonType.UNLOCK:

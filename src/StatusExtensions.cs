@@ -78,8 +78,8 @@ public static class StatusExtensions
     public static bool IsDead(this PStatus status)
     {
         // Any Casco(Clone) anywhere in the scene counts as death whatever the status is.
-        bool lostOrNoCascoInScene = GameObject.Find("Casco(Clone)") != null;
-        return lostOrNoCascoInScene || status.Equals(PStatus.MUERTE);
+        bool cascoInScene = GameObject.Find("Casco(Clone)") != null;
+        return cascoInScene || status.Equals(PStatus.MUERTE);
     }
 
 	/* Devuelve: 0 = PLANET, 1 = SPACE, 2 = resto (default), 3 = DANCE, 4 = TAKEOFF, 5 = HIT, 6 = DIE */

@@ -186,13 +186,13 @@ public class MenuTests : GameTest
     [InlineData(false, true, false, false)]
     [InlineData(false, false, true, true)]
     [InlineData(true, false, true, false)]
-    public void UnifiedSoundCyclesMusicThenFx(bool m, bool f, bool m2, bool f2)
+    public void UnifiedSoundCyclesMusicThenFx(bool music, bool fx, bool musicAfter, bool fxAfter)
     {
         Common();
-        Config.musicOn = m;
-        Config.fxOn = f;
+        Config.musicOn = music;
+        Config.fxOn = fx;
         Config.UnifiedSoundB();
-        Assert.Equal((m2, f2), (Config.musicOn, Config.fxOn));
+        Assert.Equal((musicAfter, fxAfter), (Config.musicOn, Config.fxOn));
     }
 
     [Fact]
